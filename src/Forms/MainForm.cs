@@ -478,7 +478,7 @@ namespace TexTricot.Forms
 
             if (nodetag.face == TCClr.Data.TCBarFace.FRONT)
             {
-                if ((project.Environment.ProjectType == TCClr.Data.TCProjectType.CHAINLINK) && (!Properties.Settings.Default.GB))
+                if ((project.Environment.ProjectType == TCClr.Data.TCProjectType.TRICOT) && (!Properties.Settings.Default.GB))
                 {
                     int layer = project.GuideBars.FrontBarCount;
                     printString += "Front : layer (" + (layer - nodetag.guideCount + 1).ToString() + ")";
@@ -676,7 +676,7 @@ namespace TexTricot.Forms
 				for (int i = 0; i < guides.FrontBarCount; i++)
 				{
 					TreeNode v;
-					if ((TCClr.Manager.ProjectManager.Inst.Project.Environment.ProjectType == TCClr.Data.TCProjectType.CHAINLINK) && (!Properties.Settings.Default.GB))
+					if ((TCClr.Manager.ProjectManager.Inst.Project.Environment.ProjectType == TCClr.Data.TCProjectType.TRICOT) && (!Properties.Settings.Default.GB))
 					{
 						// Front bars are numbered as layers in reverse. With 4 front bars,
 						// guideCount 1 shows layer 4 and guideCount 4 shows layer 1. AfterSelect
@@ -776,14 +776,14 @@ namespace TexTricot.Forms
                 return;
             }
 
-            if (project.Environment.ProjectType == TCClr.Data.TCProjectType.CHAINLINK)
+            if (project.Environment.ProjectType == TCClr.Data.TCProjectType.TRICOT)
             {
                 TCClr.Data.TCContext context = TCClr.Manager.ProjectManager.Inst.Context;
                 FormManager.FormSelectionArgs args = new FormManager.FormSelectionArgs();
                 args.entry = context.SelectedEntry;
                 FormManager.Inst.OpenForm<ChainlinkDesignForm>(args);
             }
-            else if (project.Environment.ProjectType == TCClr.Data.TCProjectType.DOUBLERASCHEL)
+            else if (project.Environment.ProjectType == TCClr.Data.TCProjectType.DOUBLE_RASCHEL)
             {
                 TCClr.Data.TCContext context = TCClr.Manager.ProjectManager.Inst.Context;
                 FormManager.FormSelectionArgs args = new FormManager.FormSelectionArgs();

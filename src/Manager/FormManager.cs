@@ -75,7 +75,9 @@ namespace TexTricot.Manager
             mMainDockPanel = panel;
             MainWindowFactory winfactory = new MainWindowFactory();
             winfactory.OnKeyDown += handler;
-            mMainDockPanel.Extender.FloatWindowFactory = winfactory;
+            // DockPanelSuite shows no content until a theme is set, and keeps the extender on it.
+            mMainDockPanel.Theme = new TexTricot.Stubs.PlainTheme();
+            mMainDockPanel.Theme.Extender.FloatWindowFactory = winfactory;
         }
 
         public bool IsFormOpen<T>(FormSelectionArgs args = null) where T : Form
@@ -306,6 +308,11 @@ namespace TexTricot.Manager
                 if (this.entry.Index != arg.entry.Index) return false;
 
                 return true;
+            }
+
+            public override int GetHashCode()
+            {
+                return entry.Face.GetHashCode() * 31 + entry.Index;
             }
         }
     }

@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace TexTricot.Forms
+{
+    public partial class PaymentsForm : Form
+    {
+        public PaymentsForm()
+        {
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace TexTricot.Forms
+{
+    public partial class YarnListForm : MainDockContent
+    {
+        public YarnListForm()
+        {
+        }
+    }
+}
