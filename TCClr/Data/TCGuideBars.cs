@@ -34,11 +34,12 @@ namespace TCClr.Data
         }
 
         /// <summary>
-        /// The default complete needle count: the width in inches times the needles per inch.
+        /// The default complete needle count: the width in inches times the needles per inch,
+        /// rounded down. The width is taken as the decimal it was entered as, so 2.1 x 30 is 63.
         /// </summary>
         public int CalculateCompleteNeedle(TCBarFace face)
         {
-            return (int)Math.Floor(mProject.width * mProject.wpi);
+            return (int)Math.Floor((decimal)mProject.width * mProject.wpi);
         }
 
         public T GetBarAs<T>(TCBarFace face, int index) where T : class
