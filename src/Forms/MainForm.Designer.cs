@@ -223,6 +223,7 @@ namespace TexTricot.Forms
             this.designToolStripMenuItem.Name = "designToolStripMenuItem";
             this.designToolStripMenuItem.Size = new System.Drawing.Size(153, 22);
             this.designToolStripMenuItem.Text = "Design";
+            this.designToolStripMenuItem.Click += new System.EventHandler(this.chainlinkDesignButton_Click);
             // 
             // guideBarToolStripMenuItem1
             // 
