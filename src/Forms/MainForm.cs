@@ -119,6 +119,9 @@ namespace TexTricot.Forms
             {
                 // Both dialogs share printDocument1 from the designer. Pages are drawn by
                 // PrintManager in printDocument1_PrintPage.
+                // Mono's print dialog leaves its own print controller on the document, and the
+                // preview then prints with it to the printer and shows no page: it is cleared here.
+                printDialog1.Document.PrintController = null;
                 printPreviewDialog1.Document = printDialog1.Document;
                 printPreviewDialog1.ShowDialog();
             }
