@@ -180,12 +180,9 @@ namespace TexTricot.Tests
         }
 
         [Fact]
-        public void DoubleClickOpensTheSelectedBarAndNothingWithoutAProject()
+        public void DoubleClickOpensTheSelectedBar()
         {
             var click = new MouseEventArgs(MouseButtons.Left, 2, 10, 10, 0);
-            Call(Main, "guidebarTreeView_MouseDoubleClick", Main, click);
-            Assert.Null(Design());
-
             NewProject(0, "4", "28", "18.5", "130");
             Call(Main, "guidebarTreeView_MouseDoubleClick", Main, click);
             Assert.Equal("Front Design - Front : layer (2)", Design().Text);

@@ -540,7 +540,7 @@ namespace TexTricot.Forms
 
 			// This handler is attached to the form's MouseDoubleClick in the designer. It opens
 			// the design form for the selected bar only when that bar is chainlink.
-			if (project != null && context.GetSelectedBar(project)?.BType == TCClr.Data.TCBarType.CHAINLINK)
+			if (context.GetSelectedBar(project).BType == TCClr.Data.TCBarType.CHAINLINK)
 			{
 				FormManager.FormSelectionArgs args = new FormManager.FormSelectionArgs();
 				args.entry = context.SelectedEntry;
