@@ -548,7 +548,8 @@ namespace TexTricot.Manager
         {
             var project = ProjectManager.Inst.Project;
             var environment = new TCEnvironment(project);
-            string projectType = environment.ProjectType.ToString();
+            // The names the reader reads, in the order of TCProjectType.
+            string projectType = new[] { "Tricot", "DoubleRaschel", "RaschelJacquard" }[(int)environment.ProjectType];
             int Course = environment.Course;
             int WPI = environment.WPI;
             float CPC = environment.CPC;
@@ -632,11 +633,12 @@ namespace TexTricot.Manager
                 xmlYarn.AppendChild(xmlTransparency);
 
                 XmlElement xmlMaterial = xmlDoc.CreateElement("material");
-                xmlMaterial.InnerText = yarns.GetYarn(i).Material.ToString();
+                // Material and type go out as the names the reader reads, in the enums' order.
+                xmlMaterial.InnerText = new[] { "None", "P", "Spandex", "Cotton", "DirectInput" }[(int)yarns.GetYarn(i).Material];
                 xmlYarn.AppendChild(xmlMaterial);
 
                 XmlElement xmlType = xmlDoc.CreateElement("type");
-                xmlType.InnerText = yarns.GetYarn(i).YarnType.ToString();
+                xmlType.InnerText = new[] { "None", "SD", "FD", "CD", "SPK", "BRT", "PDD", "SDY", "AMT", "DI" }[(int)yarns.GetYarn(i).YarnType];
                 xmlYarn.AppendChild(xmlType);
 
                 XmlElement xmlCost = xmlDoc.CreateElement("cost");
