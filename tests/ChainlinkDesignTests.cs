@@ -196,9 +196,6 @@ namespace TexTricot.Tests
             SelectBar(0, 1);
             TypeLapping(Design(), "1-0/1-2");
             FileManager.Inst.SaveXML(file);
-            // The writer's type and yarn names are not yet the ones its reader reads (GAPS.md).
-            File.WriteAllText(file, File.ReadAllText(file).Replace("\"TRICOT\"", "\"Tricot\"")
-                .Replace(">YARN_NONE<", ">None<").Replace(">YARNTYPE_None<", ">None<"));
             Enter("courseTextBox", "6");
             TypeLapping(Design(), "5-5");
 

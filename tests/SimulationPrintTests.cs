@@ -46,7 +46,7 @@ namespace TexTricot.Tests
             var player = Player;
             button.PerformClick();
             Assert.Same(player, Player);
-            Assert.Equal("type TRICOT, bars 2, courses 24", WaitForReport(player));
+            Assert.Equal("type Tricot, bars 2, courses 24", WaitForReport(player));
 
             Call(Main, "simulationToolStripMenuItem_Click", Main, EventArgs.Empty);
             Assert.NotNull(Player);
@@ -63,7 +63,7 @@ namespace TexTricot.Tests
 
             Field<Button>(Main, "simulationButton").PerformClick();
 
-            Assert.Equal("type JACQUARD, bars 2, courses 10, jacquard 8 x 4", WaitForReport(Player));
+            Assert.Equal("type RaschelJacquard, bars 2, courses 10, jacquard 8 x 4", WaitForReport(Player));
         }
 
         [Fact]
@@ -98,7 +98,7 @@ namespace TexTricot.Tests
             Assert.Null(Player);
 
             Field<Button>(Main, "simulationButton").PerformClick();
-            Assert.StartsWith("type TRICOT", WaitForReport(Player));
+            Assert.StartsWith("type Tricot", WaitForReport(Player));
         }
 
         /// <summary>Draws the print page on a bitmap as the preview would, inside the margins.</summary>
