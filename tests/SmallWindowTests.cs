@@ -164,30 +164,14 @@ namespace TexTricot.Tests
             for (int i = 0; i < 8; i++)
                 ClickCell(form, i, i);
 
-            // The Simulation button writes the jacquard, then finds no simulation program here.
-            Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "DR_Data", "Resources"));
-            CloseMessageBoxWhile(() => Call(Main, "simulationToolStripMenuItem_Click", Main, EventArgs.Empty));
+            // The Simulation button writes the jacquard, then starts the player: the test waits
+            // for it to end.
+            Call(Main, "simulationToolStripMenuItem_Click", Main, EventArgs.Empty);
+            for (int i = 0; i < 200 && Field<System.Diagnostics.Process>(Main, "simulationProgram") != null; i++)
+                System.Threading.Thread.Sleep(50);
 
             Assert.Equal(Enumerable.Range(0, 8).Select(i => new string('0', i) + "1" + new string('0', 7 - i)),
                 File.ReadAllLines(FileManager.SIM_JACQUARD_PATH));
-        }
-
-        /// <summary>Runs the action and closes the message box it shows.</summary>
-        static void CloseMessageBoxWhile(Action action)
-        {
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-                    if (form.GetType().Name.Contains("MessageBox"))
-                    {
-                        timer.Stop();
-                        form.Close();
-                    }
-            };
-            timer.Start();
-            action();
-            timer.Stop();
         }
 
         [Fact]
