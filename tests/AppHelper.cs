@@ -17,6 +17,9 @@ namespace TexTricot.Tests
 
         protected MainFormTest()
         {
+            // Mono's file dialogs open in the desktop folder and stop on a message box where it
+            // does not exist.
+            System.IO.Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
             TCClr.Manager.ProjectManager.Inst.DestroyProject();
             TCClr.Manager.ProjectManager.Inst.Name = "";
             TCClr.Manager.ProjectManager.Inst.Jacquard = null;
