@@ -25,19 +25,13 @@ namespace TexTricot.Forms
             InitializeComponent();
             // The window follows every change: a new selection, a loaded file (it starts with
             // AEnvChange), and each undo.
-            Listen<AEnvChange>();
-            Listen<AGuideChange>();
-            Listen<AContextChange>();
-            Listen<ATricotChange>();
-            Listen<AYarnChange>();
-            Listen<AChainlinkChange>();
+            ActionManager.Inst.AddFormListener<AEnvChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<AGuideChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<AContextChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<ATricotChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<AYarnChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<AChainlinkChange>(this, UpdateComponent);
             UpdateComponent();
-        }
-
-        void Listen<T>() where T : TCAction
-        {
-            ActionEvent<T> listener = ActionManager.Inst.AddEventListener<T>(action => UpdateComponent());
-            FormClosed += (s, e) => ActionManager.Inst.RemoveEventListener(listener);
         }
 
         /// <summary>Null when there is no project or the selected bar does not exist.</summary>
@@ -116,12 +110,6 @@ namespace TexTricot.Forms
             mUpdating = false;
         }
 
-        private static bool CheckBox(TextBox box, bool valid)
-        {
-            box.ForeColor = valid ? Color.Black : Color.Red;
-            return valid;
-        }
-
         private static bool CheckCell(DataGridViewCell cell, bool valid)
         {
             cell.Style.ForeColor = valid ? Color.Black : Color.Red;
@@ -131,7 +119,7 @@ namespace TexTricot.Forms
         private void startTextBox_KeyDown(object sender, KeyEventArgs e)
         {
             int start;
-            if (e.KeyCode == Keys.Enter && CheckBox(startTextBox, int.TryParse(startTextBox.Text, out start)))
+            if (e.KeyCode == Keys.Enter && InputManager.CheckInput(startTextBox, int.TryParse(startTextBox.Text, out start)))
                 ActionManager.Inst.DoAction(ATricotChange.TCAChangeStart(Entry.Face, Entry.Index, start));
         }
 
@@ -189,7 +177,7 @@ namespace TexTricot.Forms
         private void ApplyCalc()
         {
             int formula;
-            if (!CheckBox(formulaTextBox, int.TryParse(formulaTextBox.Text, out formula)))
+            if (!InputManager.CheckInput(formulaTextBox, int.TryParse(formulaTextBox.Text, out formula)))
                 return;
 
             var calc = new TCCalcInfo { formula = formula, noTension = noTensionCheckBox.Checked, showRunin = showRunInCheckBox.Checked };
@@ -201,7 +189,7 @@ namespace TexTricot.Forms
             // 0 means not entered: the face takes the default count again.
             int completeNeedle;
             if (e.KeyCode == Keys.Enter
-                && CheckBox(completeNeedleTextBox, int.TryParse(completeNeedleTextBox.Text, out completeNeedle) && completeNeedle >= 0))
+                && InputManager.CheckInput(completeNeedleTextBox, int.TryParse(completeNeedleTextBox.Text, out completeNeedle) && completeNeedle >= 0))
                 ActionManager.Inst.DoAction(ATricotChange.TCAChangeCompNeedle(Entry.Face, completeNeedle));
         }
 
@@ -218,13 +206,13 @@ namespace TexTricot.Forms
 
             int use, beam, totalUse, mmPerRack;
             double mpy, gpy, percent;
-            bool ok = CheckBox(useTextBox, int.TryParse(useTextBox.Text, out use));
-            ok &= CheckBox(beamTextBox, int.TryParse(beamTextBox.Text, out beam) && beam >= 1);
-            ok &= CheckBox(totalUseTextBox, int.TryParse(totalUseTextBox.Text, out totalUse));
-            ok &= CheckBox(mmPerRackTextBox, int.TryParse(mmPerRackTextBox.Text, out mmPerRack));
-            ok &= CheckBox(mpyTextBox, double.TryParse(mpyTextBox.Text, out mpy));
-            ok &= CheckBox(gpyTextBox, double.TryParse(gpyTextBox.Text, out gpy));
-            ok &= CheckBox(percentTextBox, double.TryParse(percentTextBox.Text, out percent));
+            bool ok = InputManager.CheckInput(useTextBox, int.TryParse(useTextBox.Text, out use));
+            ok &= InputManager.CheckInput(beamTextBox, int.TryParse(beamTextBox.Text, out beam) && beam >= 1);
+            ok &= InputManager.CheckInput(totalUseTextBox, int.TryParse(totalUseTextBox.Text, out totalUse));
+            ok &= InputManager.CheckInput(mmPerRackTextBox, int.TryParse(mmPerRackTextBox.Text, out mmPerRack));
+            ok &= InputManager.CheckInput(mpyTextBox, double.TryParse(mpyTextBox.Text, out mpy));
+            ok &= InputManager.CheckInput(gpyTextBox, double.TryParse(gpyTextBox.Text, out gpy));
+            ok &= InputManager.CheckInput(percentTextBox, double.TryParse(percentTextBox.Text, out percent));
             if (!ok)
                 return;
 

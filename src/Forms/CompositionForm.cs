@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using TCClr.Action;
 using TCClr.Data;
 using TCClr.Manager;
-using TexTricot.Manager;
 using ActionManager = TexTricot.Manager.ActionManager;
 
 namespace TexTricot.Forms
@@ -17,18 +16,12 @@ namespace TexTricot.Forms
         public CompositionForm()
         {
             InitializeComponent();
-            Listen<AEnvChange>();
-            Listen<AGuideChange>();
-            Listen<ATricotChange>();
-            Listen<AYarnChange>();
-            Listen<AChainlinkChange>();
+            ActionManager.Inst.AddFormListener<AEnvChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<AGuideChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<ATricotChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<AYarnChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<AChainlinkChange>(this, UpdateComponent);
             UpdateComponent();
-        }
-
-        void Listen<T>() where T : TCAction
-        {
-            ActionEvent<T> listener = ActionManager.Inst.AddEventListener<T>(action => UpdateComponent());
-            FormClosed += (s, e) => ActionManager.Inst.RemoveEventListener(listener);
         }
 
         private void UpdateComponent()

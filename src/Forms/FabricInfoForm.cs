@@ -1,9 +1,9 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using TCClr.Action;
 using TCClr.Data;
 using TCClr.Manager;
+using TexTricot.Manager;
 using ActionManager = TexTricot.Manager.ActionManager;
 
 namespace TexTricot.Forms
@@ -41,14 +41,14 @@ namespace TexTricot.Forms
             int cutYard, efficiency, rpm, quantity;
             // A number box whose text is not a number turns red, nothing is applied and the form
             // stays open.
-            bool ok = CheckBox(testWeightTextBox, float.TryParse(testWeightTextBox.Text, out testWeight));
-            ok &= CheckBox(testWidthTextBox, float.TryParse(testWidthTextBox.Text, out testWidth));
-            ok &= CheckBox(testHeightTextBox, float.TryParse(testHeightTextBox.Text, out testHeight));
-            ok &= CheckBox(cutYardTextBox, int.TryParse(cutYardTextBox.Text, out cutYard));
-            ok &= CheckBox(runtimeTextBox, float.TryParse(runtimeTextBox.Text, out runtime));
-            ok &= CheckBox(efficiencyTextBox, int.TryParse(efficiencyTextBox.Text, out efficiency));
-            ok &= CheckBox(rpmTextBox, int.TryParse(rpmTextBox.Text, out rpm));
-            ok &= CheckBox(quantityTextBox, int.TryParse(quantityTextBox.Text, out quantity));
+            bool ok = InputManager.CheckInput(testWeightTextBox, float.TryParse(testWeightTextBox.Text, out testWeight));
+            ok &= InputManager.CheckInput(testWidthTextBox, float.TryParse(testWidthTextBox.Text, out testWidth));
+            ok &= InputManager.CheckInput(testHeightTextBox, float.TryParse(testHeightTextBox.Text, out testHeight));
+            ok &= InputManager.CheckInput(cutYardTextBox, int.TryParse(cutYardTextBox.Text, out cutYard));
+            ok &= InputManager.CheckInput(runtimeTextBox, float.TryParse(runtimeTextBox.Text, out runtime));
+            ok &= InputManager.CheckInput(efficiencyTextBox, int.TryParse(efficiencyTextBox.Text, out efficiency));
+            ok &= InputManager.CheckInput(rpmTextBox, int.TryParse(rpmTextBox.Text, out rpm));
+            ok &= InputManager.CheckInput(quantityTextBox, int.TryParse(quantityTextBox.Text, out quantity));
             if (!ok)
                 return;
 
@@ -73,12 +73,6 @@ namespace TexTricot.Forms
                 Quantity = quantity
             }));
             Close();
-        }
-
-        private static bool CheckBox(TextBox box, bool valid)
-        {
-            box.ForeColor = valid ? Color.Black : Color.Red;
-            return valid;
         }
 
         private void cancelButton_Click(object sender, EventArgs e)

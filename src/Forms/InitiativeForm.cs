@@ -1,9 +1,9 @@
 using System;
-using System.Drawing;
 using System.Windows.Forms;
 using TCClr.Action;
 using TCClr.Data;
 using TCClr.Manager;
+using TexTricot.Manager;
 using ActionManager = TexTricot.Manager.ActionManager;
 
 namespace TexTricot.Forms
@@ -25,10 +25,10 @@ namespace TexTricot.Forms
             float cpc, width;
             // A box whose text is not a number, an empty one included, turns red and the form
             // stays open.
-            bool ok = CheckBox(courseTextBox, int.TryParse(courseTextBox.Text, out course) && course >= 0);
-            ok &= CheckBox(wpiTextBox, int.TryParse(wpiTextBox.Text, out wpi) && wpi >= 0);
-            ok &= CheckBox(cpcTextBox, float.TryParse(cpcTextBox.Text, out cpc) && cpc >= 0.0f);
-            ok &= CheckBox(widthTextBox, float.TryParse(widthTextBox.Text, out width) && width >= 0.0f);
+            bool ok = InputManager.CheckInput(courseTextBox, int.TryParse(courseTextBox.Text, out course) && course >= 0);
+            ok &= InputManager.CheckInput(wpiTextBox, int.TryParse(wpiTextBox.Text, out wpi) && wpi >= 0);
+            ok &= InputManager.CheckInput(cpcTextBox, float.TryParse(cpcTextBox.Text, out cpc) && cpc >= 0.0f);
+            ok &= InputManager.CheckInput(widthTextBox, float.TryParse(widthTextBox.Text, out width) && width >= 0.0f);
             if (!ok)
                 return;
 
@@ -42,12 +42,6 @@ namespace TexTricot.Forms
             ActionManager.Inst.DoAction(AGuideChange.TCAAddBar(TCBarFace.FRONT, 0, TCBarType.CHAINLINK));
             ActionManager.Inst.DoAction(AGuideChange.TCAAddBar(TCBarFace.FRONT, 1, TCBarType.CHAINLINK));
             Close();
-        }
-
-        private static bool CheckBox(TextBox box, bool valid)
-        {
-            box.ForeColor = valid ? Color.Black : Color.Red;
-            return valid;
         }
 
         private void cancelButton_Click(object sender, EventArgs e)

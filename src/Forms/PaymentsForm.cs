@@ -19,19 +19,13 @@ namespace TexTricot.Forms
         public PaymentsForm()
         {
             InitializeComponent();
-            Listen<AEnvChange>();
-            Listen<AGuideChange>();
-            Listen<ATricotChange>();
-            Listen<AYarnChange>();
-            Listen<AChainlinkChange>();
-            Listen<AProductionChange>();
+            ActionManager.Inst.AddFormListener<AEnvChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<AGuideChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<ATricotChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<AYarnChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<AChainlinkChange>(this, UpdateComponent);
+            ActionManager.Inst.AddFormListener<AProductionChange>(this, UpdateComponent);
             UpdateComponent();
-        }
-
-        void Listen<T>() where T : TCAction
-        {
-            ActionEvent<T> listener = ActionManager.Inst.AddEventListener<T>(action => UpdateComponent());
-            FormClosed += (s, e) => ActionManager.Inst.RemoveEventListener(listener);
         }
 
         private void UpdateComponent()

@@ -70,6 +70,15 @@ namespace TexTricot.Manager
             return listener;
         }
 
+        /// <summary>
+        /// Calls refresh after each action of type T, and after its undo, until the form closes.
+        /// </summary>
+        public void AddFormListener<T>(System.Windows.Forms.Form form, System.Action refresh) where T : TCAction
+        {
+            ActionEvent<T> listener = AddEventListener<T>(action => refresh());
+            form.FormClosed += (s, e) => RemoveEventListener(listener);
+        }
+
         public void RemoveEventListener<T>(ActionEvent<T> listener) where T : TCAction
         {
             List<Delegate> list;

@@ -114,6 +114,15 @@ namespace TexTricot.Manager
             return false;
         }
 
+        /// <summary>
+        /// A box whose text is not a valid value turns red, a valid one black; returns valid.
+        /// </summary>
+        public static bool CheckInput(System.Windows.Forms.TextBox box, bool valid)
+        {
+            box.ForeColor = valid ? System.Drawing.Color.Black : System.Drawing.Color.Red;
+            return valid;
+        }
+
         public static bool IsArrow(System.Windows.Forms.Keys key)
         {
             switch (key)
