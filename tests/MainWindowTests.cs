@@ -58,7 +58,12 @@ namespace TexTricot.Tests
         [Fact]
         public void NewProjectFillsThePanelTreeAndButtons()
         {
+            // The name File > Open leaves behind; a new project has no file.
+            ProjectManager.Inst.Name = "mesh.trc";
             NewProject(0, "24", "28", "18.5", "130");
+
+            Assert.Equal("", ProjectManager.Inst.Name);
+            Assert.Equal("", Field<TextBox>(Main, "projectNameTextBox").Text);
 
             Assert.Equal(TCProjectType.TRICOT, Project.Environment.ProjectType);
             Assert.Equal(24, Project.Environment.Course);

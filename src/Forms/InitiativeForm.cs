@@ -33,6 +33,7 @@ namespace TexTricot.Forms
                 return;
 
             // The items of typeComboBox are in the order of TCProjectType.
+            ProjectManager.Inst.Name = "";
             ProjectManager.Inst.CreateNewProject((TCProjectType)typeComboBox.SelectedIndex);
             ActionManager.Inst.DoAction(AEnvChange.TCAChangeCourse(course));
             ActionManager.Inst.DoAction(AEnvChange.TCAChangeWPI(wpi));
