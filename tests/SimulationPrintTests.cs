@@ -18,8 +18,6 @@ namespace TexTricot.Tests
 
         public SimulationPrintTests()
         {
-            // The build makes this folder beside TexTricot.exe; the tests run from their own folder.
-            Directory.CreateDirectory(Folder);
             File.Delete(Folder + "report.txt");
             File.Delete(Folder + "1");
         }
