@@ -52,6 +52,7 @@ namespace TexTricot.Tests
             Assert.False(Field<Button>(Main, "simulationButton").Enabled);
             Assert.False(Field<ToolStripMenuItem>(Main, "saveToolStripMenuItem").Enabled);
             Assert.False(Field<ToolStripMenuItem>(Main, "totalCostToolStripMenuItem").Enabled);
+            Assert.False(Field<ToolStripMenuItem>(Main, "captureImageToolStripMenuItem").Available);
             Assert.Empty(Field<TreeView>(Main, "guidebarTreeView").Nodes);
         }
 
@@ -78,6 +79,8 @@ namespace TexTricot.Tests
             Assert.True(Field<Button>(Main, "simulationButton").Enabled);
             Assert.True(Field<Button>(Main, "JacquardButton").Enabled);
             Assert.True(Field<ToolStripMenuItem>(Main, "saveToolStripMenuItem").Enabled);
+            foreach (string item in new[] { "yarnMakerToolStripMenuItem1", "treatmentToolStripMenuItem", "captureImageToolStripMenuItem" })
+                Assert.True(Field<ToolStripMenuItem>(Main, item).Available);
             Assert.Null(OpenForm<InitiativeForm>());
         }
 
@@ -156,6 +159,24 @@ namespace TexTricot.Tests
             Assert.Equal(TCBarFace.PILE, ProjectManager.Inst.Context.SelectedEntry.Face);
             Assert.Equal(1, ProjectManager.Inst.Context.SelectedEntry.Index);
             Assert.Equal("Pile : GB(3)", Field<TextBox>(Main, "selectTextBox").Text);
+        }
+
+        [Fact]
+        public void DoubleClickingTheBarTreeOpensTheSelectedBarsDesign()
+        {
+            var tree = Field<TreeView>(Main, "guidebarTreeView");
+            var doubleClick = new MouseEventArgs(MouseButtons.Left, 2, 5, 5, 0);
+            var secondBar = new FormManager.FormSelectionArgs { entry = new TCBarEntry(TCBarFace.FRONT, 1) };
+            Call(tree, "OnMouseDoubleClick", doubleClick);
+
+            NewProject(0, "24", "28", "18.5", "130");
+            tree.SelectedNode = tree.Nodes[0].Nodes[1];
+            Application.DoEvents();
+            Call(Main, "OnMouseDoubleClick", doubleClick);
+            Assert.False(FormManager.Inst.IsFormOpen<ChainlinkDesignForm>(secondBar));
+
+            Call(tree, "OnMouseDoubleClick", doubleClick);
+            Assert.True(FormManager.Inst.IsFormOpen<ChainlinkDesignForm>(secondBar));
         }
 
         [Fact]

@@ -135,6 +135,7 @@ namespace TexTricot.Tests
             AnswerFileDialog(path);
             Call(form, "openButton_Click", form, EventArgs.Empty);
             File.Delete(path);
+            Assert.Equal("Dyeing", Production.PaymentInfo.item01);
             Assert.Equal("Dyeing", Shown(form, "item01"));
             Assert.Equal("1.5", Shown(form, "value01"));
             Assert.Equal("Finishing", Shown(form, "item02"));

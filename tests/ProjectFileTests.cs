@@ -107,7 +107,7 @@ namespace TexTricot.Tests
                 var color = new TCYarnColor();
                 color.SetColorWithRGB(Color.FromArgb(10 + i, 20, 30));
                 Do(AYarnChange.TCASetColor(i, color));
-                Do(AYarnChange.TCASetMaterial(i, i == 0 ? TCYarnMaterial.POLYESTER : TCYarnMaterial.SPANDEX));
+                Do(AYarnChange.TCASetMaterial(i, i == 0 ? TCYarnMaterial.POLYESTER : TCYarnMaterial.NYLON));
                 Do(AYarnChange.TCASetType(i, i == 0 ? TCYarnType.SP : TCYarnType.SPNDXY));
                 Do(AYarnChange.TCASetDate(i, "2024-05-0" + (i + 1)));
             }
@@ -323,12 +323,16 @@ namespace TexTricot.Tests
         }
 
         [Fact]
-        public void ANameWithAnotherExtensionSavesNothing()
+        public void ANameWithAnotherOrNoExtensionSavesAndOpensNothing()
         {
             NewProject(0, "4", "28", "18.5", "130");
-            Answering(() => Field<ToolStripMenuItem>(Main, "saveToolStripMenuItem").PerformClick(), FilePath("two.txt"));
-
+            foreach (string name in new[] { "two.txt", "two" })
+                Answering(() => Field<ToolStripMenuItem>(Main, "saveToolStripMenuItem").PerformClick(), FilePath(name));
             Assert.Empty(Directory.GetFiles(mFolder));
+
+            File.WriteAllText(FilePath("two"), "");
+            var shown = Answering(() => Press(Keys.Control | Keys.O), FilePath("two"), "No");
+            Assert.Equal(new[] { "There is data in use.Do you want to save it?" }, shown);
         }
 
         [Fact]
@@ -339,9 +343,10 @@ namespace TexTricot.Tests
         }
 
         [Fact]
-        public void CancelledOpenLeavesTheProjectAndCleansUp()
+        public void CancelledOpenLeavesTheProjectAndAnOpenCleansItUp()
         {
             BuildTricot();
+            Answering(() => Press(Keys.Control | Keys.S), FilePath("two.xml"));
             var project = Snapshot();
             var panel = Panel();
             File.WriteAllText("renderpanel_front.bmp", "");
@@ -352,6 +357,10 @@ namespace TexTricot.Tests
             Assert.Equal(project, Snapshot());
             Assert.Equal(panel, Panel());
             Assert.Empty(DesignWindows());
+            Assert.True(File.Exists("renderpanel_front.bmp"));
+            Assert.NotNull(ProjectManager.Inst.Jacquard);
+
+            Answering(() => Press(Keys.Control | Keys.O), FilePath("two.xml"), "No");
             Assert.False(File.Exists("renderpanel_front.bmp"));
             Assert.Null(ProjectManager.Inst.Jacquard);
         }

@@ -108,7 +108,8 @@ namespace TCClr.Data
 
         public TCFabric FabricInfo { get { return mProject.fabric; } }
         public TCMachineInfo MachineInfo { get { return mProject.machine; } }
-        public TCPaymentInfo PaymentInfo { get { return mProject.payment; } }
+        /// <summary>A copy: a change reaches the project through AProductionChange.TCASetPayment.</summary>
+        public TCPaymentInfo PaymentInfo { get { return mProject.payment.Copy(); } }
     }
 
     /// <summary>

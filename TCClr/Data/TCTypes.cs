@@ -12,7 +12,7 @@ namespace TCClr.Data
     /// <summary>
     /// The numbering is the code a .trc file stores for the material and the type.
     /// </summary>
-    public enum TCYarnMaterial { YARN_NONE, POLYESTER, SPANDEX, COTTON, DIRECT_INPUT }
+    public enum TCYarnMaterial { YARN_NONE, POLYESTER, SPANDEX, COTTON, DIRECT_INPUT, NYLON }
 
     public enum TCYarnType { YARNTYPE_None, SD, FD, CD, SP, BT, PD, SPNDXY, AMT, DIRECT_INPUT }
 

@@ -166,6 +166,7 @@ namespace TexTricot.Forms
 		private void SimulationProgram_Exited(object sender, System.EventArgs e)
 		{
 			simulationProgram.Exited -= SimulationProgram_Exited;
+			simulationProgram.Dispose();
 			simulationProgram = null;
 		}
 
@@ -538,9 +539,9 @@ namespace TexTricot.Forms
 			TCClr.Data.TCProject project = TCClr.Manager.ProjectManager.Inst.Project;
 			TCClr.Data.TCContext context = TCClr.Manager.ProjectManager.Inst.Context;
 
-			// This handler is attached to the form's MouseDoubleClick in the designer. It opens
-			// the design form for the selected bar only when that bar is chainlink.
-			if (context.GetSelectedBar(project).BType == TCClr.Data.TCBarType.CHAINLINK)
+			// This handler is attached to the tree's MouseDoubleClick in the designer. It opens
+			// the design form for the selected bar only when there is one and it is chainlink.
+			if (project != null && context.GetSelectedBar(project)?.BType == TCClr.Data.TCBarType.CHAINLINK)
 			{
 				FormManager.FormSelectionArgs args = new FormManager.FormSelectionArgs();
 				args.entry = context.SelectedEntry;
@@ -608,7 +609,9 @@ namespace TexTricot.Forms
 			designToolStripMenuItem.Enabled = true;
 			guideBarToolStripMenuItem1.Enabled = true;
 			yarnListToolStripMenuItem1.Enabled = true;
-
+			yarnMakerToolStripMenuItem1.Visible = true;
+			treatmentToolStripMenuItem.Visible = true;
+			captureImageToolStripMenuItem.Visible = true;
 			propertyToolStripMenuItem.Enabled = true;
 			compositionToolStripMenuItem.Enabled = true;
 			totalCostToolStripMenuItem.Enabled = true;

@@ -34,10 +34,9 @@ namespace TexTricot.Forms
             TCPaymentInfo payment = project.Production.PaymentInfo;
             foreach (FieldInfo field in typeof(TCPaymentInfo).GetFields())
             {
-                // Names read from a .cst keep their zero padding.
                 object value = field.GetValue(payment);
                 Control box = Controls[field.Name + "TextBox"];
-                box.Text = value is string ? ((string)value).TrimEnd('\0') : value.ToString();
+                box.Text = value.ToString();
                 box.ForeColor = Color.Black;
             }
 

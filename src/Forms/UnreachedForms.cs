@@ -1,8 +1,8 @@
 namespace TexTricot.Forms
 {
-    // FormManager can create these windows, but no menu, button or handler of the program opens
-    // them (the Capture Image item is hidden whenever there is no project and nothing shows it
-    // again), so they are empty.
+    // FormManager can create these windows, but nothing in the program says what they show, so
+    // they are empty. Only CaptureForm is opened, by Window > Capture Image; no menu, button or
+    // handler opens the others.
 
     public class ChainlinkTextForm : MainDockContent
     {

@@ -139,7 +139,7 @@ namespace TexTricot.Manager
         #region SaveProject
         public void SaveProject(TCProject project)
         {
-            String path = "C:\\ObnoRel\\TexTricot3.2\tricot\\example";
+            String path = "C:\\ObnoRel\\TexTricot3.2\\tricot\\example";
 
             var saveDialog = new System.Windows.Forms.SaveFileDialog();
             saveDialog.InitialDirectory = path;
@@ -153,7 +153,7 @@ namespace TexTricot.Manager
             if (saveDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
             {
                 //Save each file extension
-                String fileExtension = saveDialog.FileName.Substring(saveDialog.FileName.LastIndexOf("."));
+                String fileExtension = Path.GetExtension(saveDialog.FileName);
                 if (fileExtension == ".xml")
                     SaveXML(saveDialog.FileName);
                 else if (fileExtension == ".R2")
@@ -634,7 +634,7 @@ namespace TexTricot.Manager
 
                 XmlElement xmlMaterial = xmlDoc.CreateElement("material");
                 // Material and type go out as the names the reader reads, in the enums' order.
-                xmlMaterial.InnerText = new[] { "None", "P", "Spandex", "Cotton", "DirectInput" }[(int)yarns.GetYarn(i).Material];
+                xmlMaterial.InnerText = new[] { "None", "P", "Spandex", "Cotton", "DirectInput", "N" }[(int)yarns.GetYarn(i).Material];
                 xmlYarn.AppendChild(xmlMaterial);
 
                 XmlElement xmlType = xmlDoc.CreateElement("type");
@@ -949,8 +949,7 @@ namespace TexTricot.Manager
             xmlTestWidth.InnerText = fabric.TestWidth.ToString();
             xmlTestHeight.InnerText = fabric.TestHeight.ToString();
             xmlCutYard.InnerText = fabric.CutYard.ToString();
-            // The description is always saved empty, whatever the fabric holds.
-            xmlDescription.InnerText = "";
+            xmlDescription.InnerText = fabric.Description;
 
             // machine
             XmlElement xmlMachine = xmlDoc.CreateElement("machine");
@@ -1140,38 +1139,38 @@ namespace TexTricot.Manager
             catch (IOException)
             {
                 System.Windows.Forms.MessageBox.Show("something wrong in this .cst file");
+                // data is a copy, so what was read of a short or damaged file is dropped here.
+                // EndOfStreamException derives from IOException and lands in this catch.
+                return;
             }
             finally
             {
                 br.Close();
             }
 
-            // This runs even after an IOException, so values read before a short or damaged file
-            // failed are applied. EndOfStreamException derives from IOException and lands in the
-            // catch above.
             var act = TCClr.Action.AProductionChange.TCASetPayment(data);
             Manager.ActionManager.Inst.DoAction(act);
         }
         /// <summary>
-        /// This always takes the full 128 bytes, so the returned string keeps the zero padding as
-        /// '\0' characters. "abc" comes back followed by 125 of them.
+        /// This always takes the full 128 bytes and drops the zero padding that SaveCost wrote.
         /// </summary>
         private string GetCostString(BinaryReader stream)
         {
             byte[] arr = new byte[128];
             stream.Read(arr, 0, 128);
-            return Encoding.Default.GetString(arr);
+            return Encoding.Default.GetString(arr).TrimEnd('\0');
         }
         #endregion
         #region openProject
         /// <summary>
-        /// Returns false only when the file dialog is cancelled. That path also deletes the render
-        /// images and the simulation image and clears the Jacquard data. Choosing Cancel on the
-        /// save prompt returns true and leaves the current project untouched.
+        /// Returns false only when the file dialog is cancelled, and leaves the project open. A
+        /// project that is closed for the new file takes its render images, the simulation image
+        /// and the Jacquard data with it. Choosing Cancel on the save prompt returns true and
+        /// leaves the current project untouched.
         /// </summary>
         public bool OpenProject()
         {
-        	String path = "C:\\ObnoRel\\TexTricot3.2\tricot\\example";
+        	String path = "C:\\ObnoRel\\TexTricot3.2\\tricot\\example";
 
             var openDialog = new System.Windows.Forms.OpenFileDialog();
             openDialog.InitialDirectory = path;
@@ -1242,13 +1241,14 @@ namespace TexTricot.Manager
 
                         ProjectManager.Inst.DestroyProject();
                     }
+                    CleanUpProject();
                 }
                 // The name is set before loading. The extension test is case-sensitive, and any
                 // other extension loads nothing yet still returns true, after the previous project
                 // has been destroyed.
                 ProjectManager.Inst.Name = openDialog.SafeFileName;
                 //Load each file extension
-                String fileExtension = openDialog.FileName.Substring(openDialog.FileName.LastIndexOf("."));
+                String fileExtension = Path.GetExtension(openDialog.FileName);
                 if (fileExtension == ".xml")
                     OpenXML(openDialog.FileName);
                 else if (fileExtension == ".ftdr")
@@ -1261,7 +1261,6 @@ namespace TexTricot.Manager
             }
             else
             {
-                CleanUpProject();
                 return false;
             }
         }
@@ -1301,38 +1300,43 @@ namespace TexTricot.Manager
             XmlDocument xmlDoc = new XmlDocument();
             // With no resolver, external DTDs and entities are not fetched while loading.
             xmlDoc.XmlResolver = null;
-            xmlDoc.Load(inStream);
-            
-            // Sections are handled in file order. Environment must come before the others because
-            // it creates the new project they fill. Unknown sections are skipped.
-            foreach (XmlNode node in xmlDoc.DocumentElement["project"].ChildNodes)
+            try
             {
-                switch (node.Name) {
-                    case "environment":
-                        OpenXML_Environment(node);
-                        break;
-                    case "yarns":
-                        OpenXML_Yarns(node);
-                        break;
-                    case "guidebar":
-                        OpenXML_GuideBar(node);
-                        break;
-                    case "chainlinks":
-                        OpenXML_Chainlinks(node);
-                        break;
-                    case "simulationInfo":
-                        OpenXML_SimulationInfo(node);
-                        break;
-                    case "production":
-                        OpenXML_Production(node);
-                        break;
-                    default:
-                        break;
+                xmlDoc.Load(inStream);
+
+                // Sections are handled in file order. Environment must come before the others because
+                // it creates the new project they fill. Unknown sections are skipped.
+                foreach (XmlNode node in xmlDoc.DocumentElement["project"].ChildNodes)
+                {
+                    switch (node.Name) {
+                        case "environment":
+                            OpenXML_Environment(node);
+                            break;
+                        case "yarns":
+                            OpenXML_Yarns(node);
+                            break;
+                        case "guidebar":
+                            OpenXML_GuideBar(node);
+                            break;
+                        case "chainlinks":
+                            OpenXML_Chainlinks(node);
+                            break;
+                        case "simulationInfo":
+                            OpenXML_SimulationInfo(node);
+                            break;
+                        case "production":
+                            OpenXML_Production(node);
+                            break;
+                        default:
+                            break;
+                    }
                 }
             }
-
-            // This also closes the zip entry stream passed in from OpenFTDR.
-            inStream.Close();
+            finally
+            {
+                // This also closes the zip entry stream passed in from OpenFTDR.
+                inStream.Close();
+            }
         }
         private void OpenXML_Environment(XmlNode environmentNode)
         {
@@ -1445,7 +1449,7 @@ namespace TexTricot.Manager
                         action = TCClr.Action.AYarnChange.TCASetMaterial(i, TCYarnMaterial.POLYESTER);
                         break;
                     case "N":
-                        action = TCClr.Action.AYarnChange.TCASetMaterial(i, TCYarnMaterial.YARN_NONE);
+                        action = TCClr.Action.AYarnChange.TCASetMaterial(i, TCYarnMaterial.NYLON);
                         break;
                     case "Spandex":
                         action = TCClr.Action.AYarnChange.TCASetMaterial(i, TCYarnMaterial.SPANDEX);
@@ -2598,20 +2602,22 @@ namespace TexTricot.Manager
         }
         private void OpenTRC(string filename)
         {
-            BinaryReader fs = new BinaryReader(File.OpenRead(filename));
-            int main_version = ReadInt(fs, "version");
+            using (BinaryReader fs = new BinaryReader(File.OpenRead(filename)))
+            {
+                int main_version = ReadInt(fs, "version");
 
-            // The version is the first 4 bytes. The sections that follow start at byte 25000, so
-            // everything in between is skipped. The six readers below must run in this order: each
-            // one starts where the previous one stopped, and none of them seeks.
-            fs.BaseStream.Position = 25000;
+                // The version is the first 4 bytes. The sections that follow start at byte 25000, so
+                // everything in between is skipped. The six readers below must run in this order: each
+                // one starts where the previous one stopped, and none of them seeks.
+                fs.BaseStream.Position = 25000;
 
-            OpenTRC_MainData(fs);
-            OpenTRC_MetaData(fs);
-            OpenTRC_TexLayer(fs, main_version);
-            OpenTRC_Treatment(fs, main_version);
-            OpenTRC_GuidebarData(fs);
-            OpenTRC_SimulationData(fs);
+                OpenTRC_MainData(fs);
+                OpenTRC_MetaData(fs);
+                OpenTRC_TexLayer(fs, main_version);
+                OpenTRC_Treatment(fs, main_version);
+                OpenTRC_GuidebarData(fs);
+                OpenTRC_SimulationData(fs);
+            }
 
             // The binary readers fill the current project through actions. Writing it to help.xml
             // in the working directory and reopening that file rebuilds it through the XML loader,
