@@ -223,7 +223,7 @@ namespace TexTricot.Tests
             string path = FilePath("two.trc");
             using (var w = new BinaryWriter(File.Create(path)))
             {
-                // ReadString takes the counted text and one byte more, ReadString_2 the text only.
+                // ReadString takes the counted text and one byte more, ReadStringExact the text only.
                 Action<string> text = s => { w.Write(s.Length); w.Write(Encoding.UTF8.GetBytes(s)); w.Write((byte)0); };
                 Action<string> text2 = s => { w.Write(s.Length); w.Write(Encoding.UTF8.GetBytes(s)); };
                 w.Write(100);

@@ -73,8 +73,7 @@ namespace TexTricot.Manager
                 bw.Write(GetCostByteArray(info.item07));
                 // This is the eighth name slot, always written empty so the layout keeps room for
                 // eight items. OpenCost reads it and drops it.
-                var tmp = "";
-                bw.Write(GetCostByteArray(tmp));
+                bw.Write(GetCostByteArray(""));
                 bw.Write(info.value01);
                 bw.Write(info.value02);
                 bw.Write(info.value03);
@@ -84,8 +83,7 @@ namespace TexTricot.Manager
                 bw.Write(info.value06);
                 bw.Write(info.value07);
                 // This is the eighth value slot, always 0. OpenCost reads it and drops it.
-                var tmp2 = 0d;
-                bw.Write(tmp2);
+                bw.Write(0d);
 
                 bw.Write(info.polyloss);
                 bw.Write(info.spanloss);
@@ -226,7 +224,6 @@ namespace TexTricot.Manager
                         var entry = archive.CreateEntry("0");
 
                         using (var entryStream = entry.Open())
-                        using (var streamWriter = new StreamWriter(entryStream))//zip name is 0
                         {
                             // The XML bytes are copied into the entry unchanged.
                             ms2.WriteTo(entryStream);// contains "0" file
@@ -375,39 +372,39 @@ namespace TexTricot.Manager
             // to its low-order bytes. A bar count takes 2 bytes, course and gauge take 4, and each
             // lapping value takes 1, so 258 is written as 0x02 and -1 as 0xFF.
             tmp.Write(dummy, 0, 2);
-            byte[] temp = GetR2TestByte(barNumber);
+            byte[] temp = GetR2Bytes(barNumber);
             tmp.Write(temp, 0, 2);
-            temp = GetR2TestByte(course);
+            temp = GetR2Bytes(course);
             tmp.Write(temp, 0, 4);
-            temp = GetR2TestByte(gauge);
+            temp = GetR2Bytes(gauge);
             tmp.Write(temp, 0, 4);
-            temp = GetR2TestByte(machinename, 20);
+            temp = GetR2Bytes(machinename, 20);
             tmp.Write(temp, 0, 20);
             // 32
 
             tmp.Write(dummy, 0, 2);
-            temp = GetR2TestByte(r2date, 10);
+            temp = GetR2Bytes(r2date, 10);
             tmp.Write(temp, 0, 10);
             // 44
 
             tmp.Write(dummy, 0, 2);
-            temp = GetR2TestByte(r2Name, 20);
+            temp = GetR2Bytes(r2Name, 20);
             tmp.Write(temp, 0, 20);
             tmp.Write(dummy, 0, 190);
             //256
 
             for (int i = 0; i < barNumber; i++)
             {
-                temp = GetR2TestByte(barKinds[i]);
+                temp = GetR2Bytes(barKinds[i]);
                 tmp.Write(temp, 0, 1);
-                temp = GetR2TestByte(surfaceWales[i]);
+                temp = GetR2Bytes(surfaceWales[i]);
                 tmp.Write(temp, 0, 1);
-                temp = GetR2TestByte(undersideWales[i]);
+                temp = GetR2Bytes(undersideWales[i]);
                 tmp.Write(temp, 0, 1);
-                temp = GetR2TestByte(0);
+                temp = GetR2Bytes(0);
                 tmp.Write(temp, 0, 1);
                 // A 2-byte value of 1 followed by 10 zero bytes closes the 16-byte bar record.
-                tmp.Write(GetR2TestByte(1), 0, 2);
+                tmp.Write(GetR2Bytes(1), 0, 2);
                 tmp.Write(dummy, 0, 10);
 
                 // 3584
@@ -426,8 +423,8 @@ namespace TexTricot.Manager
                     // written once and X2 three times.
                     TCCourseLapping lap = project.Chainlinks.GetChainlink(bar.ChainlinkIndex).GetLapping(j);
 
-                    byte[] x1 = GetR2TestByte((int)lap.X1);
-                    byte[] x2 = GetR2TestByte((int)lap.X2);
+                    byte[] x1 = GetR2Bytes((int)lap.X1);
+                    byte[] x2 = GetR2Bytes((int)lap.X2);
                     tmp.Write(x1, 0, 1);
                     tmp.Write(x2, 0, 1);
                     tmp.Write(x2, 0, 1);
@@ -464,47 +461,47 @@ namespace TexTricot.Manager
             MemoryStream tmp = new MemoryStream();
 
             tmp.Write(dummy, 0, 2);
-            byte[] temp = GetR2TestByte(barNumber);
+            byte[] temp = GetR2Bytes(barNumber);
             tmp.Write(temp, 0, 2);
-            temp = GetR2TestByte(course);
+            temp = GetR2Bytes(course);
             tmp.Write(temp, 0, 4);
-            temp = GetR2TestByte(speed);
+            temp = GetR2Bytes(speed);
             tmp.Write(temp, 0, 4);
-            temp = GetR2TestByte(machinename, 20);
+            temp = GetR2Bytes(machinename, 20);
             tmp.Write(temp, 0, 20);
             // 32
 
             tmp.Write(dummy, 0, 2);
-            temp = GetR2TestByte(r2date, 10);
+            temp = GetR2Bytes(r2date, 10);
             tmp.Write(temp, 0, 10);
             // 44
 
             tmp.Write(dummy, 0, 2);
-            temp = GetR2TestByte(r2Name, 20);
+            temp = GetR2Bytes(r2Name, 20);
             tmp.Write(temp, 0, 20);
             tmp.Write(dummy, 0, 190);
             //256
 
             for (int i = 0; i < barNumber; i++)
             {
-                temp = GetR2TestByte(barKinds[i]);
+                temp = GetR2Bytes(barKinds[i]);
                 tmp.Write(temp, 0, 1);
-                temp = GetR2TestByte(surfaceWales[i]);
+                temp = GetR2Bytes(surfaceWales[i]);
                 tmp.Write(temp, 0, 1);
-                temp = GetR2TestByte(undersideWales[i]);
+                temp = GetR2Bytes(undersideWales[i]);
                 tmp.Write(temp, 0, 1);
-                temp = GetR2TestByte(0);
+                temp = GetR2Bytes(0);
                 tmp.Write(temp, 0, 1);
-                tmp.Write(GetR2TestByte(1), 0, 2);
+                tmp.Write(GetR2Bytes(1), 0, 2);
                 tmp.Write(dummy, 0, 10);
 
                 // 3584
                 for (int j = 0; j < course; j++)
                 {
-                    tmp.Write(GetR2TestByte(1), 0, 1);
-                    tmp.Write(GetR2TestByte(0), 0, 1);
-                    tmp.Write(GetR2TestByte(1), 0, 1);
-                    tmp.Write(GetR2TestByte(0), 0, 1);
+                    tmp.Write(GetR2Bytes(1), 0, 1);
+                    tmp.Write(GetR2Bytes(0), 0, 1);
+                    tmp.Write(GetR2Bytes(1), 0, 1);
+                    tmp.Write(GetR2Bytes(0), 0, 1);
                 }
             }
 
@@ -518,7 +515,7 @@ namespace TexTricot.Manager
         /// BitConverter gives host byte order, and the reverse makes the result little-endian on
         /// any host. Callers rely on that when they keep only the first bytes.
         /// </summary>
-        private byte[] GetR2TestByte(int a)
+        private byte[] GetR2Bytes(int a)
         {
             byte[] ret = BitConverter.GetBytes(a);
             if (!BitConverter.IsLittleEndian)
@@ -529,7 +526,7 @@ namespace TexTricot.Manager
         /// Writes a zero-padded fixed field. ASCII turns characters outside 0–127 into '?', and
         /// longer text is cut at size bytes.
         /// </summary>
-        private byte[] GetR2TestByte(string a, int size)
+        private byte[] GetR2Bytes(string a, int size)
         {
             byte[] ret = new byte[size];
             byte[] _a = Encoding.ASCII.GetBytes(a);
@@ -1380,16 +1377,16 @@ namespace TexTricot.Manager
                 }
             }
         }
-        private void OpenXML_Yarns(XmlNode YarnNode)
+        private void OpenXML_Yarns(XmlNode yarnsNode)
         {
             var yarns = new TCYarns(ProjectManager.Inst.Project);
 
-            XmlNodeList nodes1 = YarnNode.ChildNodes;
+            XmlNodeList yarnNodes = yarnsNode.ChildNodes;
             // Yarns are matched by position, not by the index attribute. The first goes into the
             // yarn already at index 0, and every later one is added first.
-            for (int i = 0; i < nodes1.Count; i++)
+            for (int i = 0; i < yarnNodes.Count; i++)
             {
-                XmlNode yarnNode = nodes1[i];
+                XmlNode yarnNode = yarnNodes[i];
 
                 if (i != 0)
                 {
@@ -1885,8 +1882,8 @@ namespace TexTricot.Manager
             int nbar = ReadInt(fs, "bar");
             int course = ReadInt(fs, "course");
             int nneedle = ReadInt(fs, "gauge");
-            double cpc = (ReadDouble(fs, "cpc"));
-            double width = (ReadDouble(fs, "width"));
+            double cpc = ReadDouble(fs, "cpc");
+            double width = ReadDouble(fs, "width");
             // The project must exist before the actions below, since every action applies to the
             // current project. TRC files always become tricot projects.
             ProjectManager.Inst.CreateNewProject(TCProjectType.TRICOT);
@@ -1976,11 +1973,11 @@ namespace TexTricot.Manager
             // Only the machine name, efficiency and RPM are kept. They are set directly on the
             // MachineInfo object, without dispatching an action.
             var production = new TCProduction(TCClr.Manager.ProjectManager.Inst.Project);
-            var fabric = production.MachineInfo;
+            var machine = production.MachineInfo;
 
-            fabric.Name = machineName;
-            fabric.Efficiency = efficiency;
-            fabric.RPM = rpm;
+            machine.Name = machineName;
+            machine.Efficiency = efficiency;
+            machine.RPM = rpm;
         }
         private void OpenTRC_TexLayer(BinaryReader fs, int main_version)
         {
@@ -2008,12 +2005,12 @@ namespace TexTricot.Manager
                         // them empty and zero. Maker is never read in this format and stays empty.
                         if (yarn_ver >= 2)
                         {
-                            name = ReadString_2(fs, "name");
-                            code = ReadString_2(fs, "code");
+                            name = ReadStringExact(fs, "name");
+                            code = ReadStringExact(fs, "code");
                         }
-                        spec = ReadString_2(fs, "spec");
-                        lot = ReadString_2(fs, "lot");
-                        detail = ReadString_2(fs, "detail");
+                        spec = ReadStringExact(fs, "spec");
+                        lot = ReadStringExact(fs, "lot");
+                        detail = ReadStringExact(fs, "detail");
                         int num_eigen = ReadInt(fs, "eigen_num");
                         if (yarn_ver >= 2)
                         {
@@ -2061,8 +2058,8 @@ namespace TexTricot.Manager
                         // the stream.
                         if (yarn_ver >= 3)
                         {
-                            string ymDirect = ReadString_2(fs, "ymDirect");
-                            string ypDirect = ReadString_2(fs, "ypDirect");
+                            string ymDirect = ReadStringExact(fs, "ymDirect");
+                            string ypDirect = ReadStringExact(fs, "ypDirect");
                         }
 
                         {
@@ -2099,10 +2096,7 @@ namespace TexTricot.Manager
                             Manager.ActionManager.Inst.DoAction(act_yar);
 
                             TCYarnColor yarnColor = yarn.YarnColor;
-                            int r = rgb.r;
-                            int g = rgb.g;
-                            int b = rgb.b;
-                            Color c = Color.FromArgb(r, g, b);
+                            Color c = Color.FromArgb(rgb.r, rgb.g, rgb.b);
 
                             yarnColor.SetColorWithRGB(c);
                             act_yar = TCClr.Action.AYarnChange.TCASetColor(i, yarnColor);
@@ -2152,9 +2146,6 @@ namespace TexTricot.Manager
 
                         // Capacity entry i always goes to front bar i. The stored yarnIndex and
                         // layer_num do not affect where it lands.
-                        var faceState = TCClr.Data.TCBarFace.FRONT;
-                        var bar = i;
-
                         TCClr.Data.TCCapacityInfo info = new TCClr.Data.TCCapacityInfo();
                         info.USE = use;
                         info.Beam = beam;
@@ -2164,7 +2155,7 @@ namespace TexTricot.Manager
                         info.Percent = percent;
                         info.MMPerRack = mmPerRack;
 
-                        act = TCClr.Action.ATricotChange.TCAChangeCapacity(faceState, bar, info);
+                        act = TCClr.Action.ATricotChange.TCAChangeCapacity(TCClr.Data.TCBarFace.FRONT, i, info);
                         TexTricot.Manager.ActionManager.Inst.DoAction(act);
                     }
                 }
@@ -2273,10 +2264,7 @@ namespace TexTricot.Manager
                                     setting.RunIn = ratio;
                                 }
 
-                                var faceState1 = TCClr.Data.TCBarFace.FRONT;
-                                var bar1 = nt;
-                                var c = n;
-                                var act1 = TCClr.Action.AChainlinkChange.TCASetSetting(bar1, c, setting);
+                                var act1 = TCClr.Action.AChainlinkChange.TCASetSetting(nt, n, setting);
                                 TexTricot.Manager.ActionManager.Inst.DoAction(act1);
                             }
                         }
@@ -2302,10 +2290,7 @@ namespace TexTricot.Manager
                                     TCClr.Data.TCCourseSetting iter = chainlink.GetSetting(n);
                                     string keyValue = "overlap " + n;
                                     iter.Raise = ReadBool(fs, keyValue);
-                                    var faceState1 = TCClr.Data.TCBarFace.FRONT;
-                                    var bar1 = nt;
-                                    var c = n;
-                                    var act1 = TCClr.Action.AChainlinkChange.TCASetSetting(bar1, c, iter);
+                                    var act1 = TCClr.Action.AChainlinkChange.TCASetSetting(nt, n, iter);
                                     TexTricot.Manager.ActionManager.Inst.DoAction(act1);
                                 }
                             }
@@ -2319,10 +2304,7 @@ namespace TexTricot.Manager
                                 string keyValue = "force " + n;
                                 iter.Force = ReadBool(fs, keyValue);
 
-                                var faceState1 = TCClr.Data.TCBarFace.FRONT;
-                                var bar1 = nt;
-                                var c = n;
-                                var act1 = TCClr.Action.AChainlinkChange.TCASetSetting(bar1, c, iter);
+                                var act1 = TCClr.Action.AChainlinkChange.TCASetSetting(nt, n, iter);
                                 TexTricot.Manager.ActionManager.Inst.DoAction(act1);
                             }
                         }
@@ -2445,10 +2427,7 @@ namespace TexTricot.Manager
                                 chainlinkSetting.Looping = (code[n] == 1);
                             }
 
-                            var faceState = TCClr.Data.TCBarFace.FRONT;
-                            var bar = guidebar.FrontBarCount - n - 1;
-                            var c = i;
-                            var act2 = TCClr.Action.AChainlinkChange.TCASetSetting(bar, c, chainlinkSetting);
+                            var act2 = TCClr.Action.AChainlinkChange.TCASetSetting(guidebar.FrontBarCount - n - 1, i, chainlinkSetting);
                             TexTricot.Manager.ActionManager.Inst.DoAction(act2);
                         }
                     }
@@ -2653,7 +2632,7 @@ namespace TexTricot.Manager
             byte[] text = br.ReadBytes(ClampToRemaining(br, (long)length + 1));
             return System.Text.Encoding.UTF8.GetString(text);
         }
-        string ReadString_2(BinaryReader br, string key = "")
+        string ReadStringExact(BinaryReader br, string key = "")
         {
             int length = br.ReadInt32();
             // Unlike ReadString, exactly the counted bytes are read. The yarn records in the tex
