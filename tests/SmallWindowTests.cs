@@ -28,7 +28,7 @@ namespace TexTricot.Tests
             NewProject(0, "24", "28", "18.5", "130");
             try
             {
-                Call(Main, "EnvironmentForm", Main, EventArgs.Empty);
+                Call(Main, "environmentToolStripMenuItem_Click", Main, EventArgs.Empty);
                 var form = OpenForm<EnvironmentForm>();
                 Assert.False(Field<CheckBox>(form, "gbCheckBox").Checked);
                 Field<CheckBox>(form, "gbCheckBox").Checked = true;
@@ -42,7 +42,7 @@ namespace TexTricot.Tests
                 Properties.Settings.Default.GB = false;
                 Properties.Settings.Default.Reload();
                 Assert.True(Properties.Settings.Default.GB);
-                Call(Main, "EnvironmentForm", Main, EventArgs.Empty);
+                Call(Main, "environmentToolStripMenuItem_Click", Main, EventArgs.Empty);
                 Assert.True(Field<CheckBox>(OpenForm<EnvironmentForm>(), "gbCheckBox").Checked);
             }
             finally

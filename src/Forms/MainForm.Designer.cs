@@ -52,11 +52,11 @@ namespace TexTricot.Forms
             this.yarnMakerToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
             this.treatmentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.captureImageToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.productMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
+            this.productionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.propertyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.compositionToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.totalCostToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.opToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.environmentToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.statusStrip1 = new System.Windows.Forms.StatusStrip();
             this.toolStripProgressBar1 = new System.Windows.Forms.ToolStripProgressBar();
@@ -114,8 +114,8 @@ namespace TexTricot.Forms
             this.menuStrip1.Items.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.fileToolStripMenuItem,
             this.windowToolStripMenuItem,
-            this.productMenuItem3,
-            this.opToolStripMenuItem,
+            this.productionToolStripMenuItem,
+            this.environmentToolStripMenuItem,
             this.aboutToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Name = "menuStrip1";
@@ -259,15 +259,15 @@ namespace TexTricot.Forms
             this.captureImageToolStripMenuItem.Text = "Capture Image";
             this.captureImageToolStripMenuItem.Click += new System.EventHandler(this.captureImageToolStripMenuItem_Click);
             // 
-            // productMenuItem3
+            // productionToolStripMenuItem
             // 
-            this.productMenuItem3.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.productionToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.propertyToolStripMenuItem,
             this.compositionToolStripMenuItem,
             this.totalCostToolStripMenuItem});
-            this.productMenuItem3.Name = "productMenuItem3";
-            this.productMenuItem3.Size = new System.Drawing.Size(78, 20);
-            this.productMenuItem3.Text = "Production";
+            this.productionToolStripMenuItem.Name = "productionToolStripMenuItem";
+            this.productionToolStripMenuItem.Size = new System.Drawing.Size(78, 20);
+            this.productionToolStripMenuItem.Text = "Production";
             // 
             // propertyToolStripMenuItem
             // 
@@ -290,12 +290,12 @@ namespace TexTricot.Forms
             this.totalCostToolStripMenuItem.Text = "Total Cost";
             this.totalCostToolStripMenuItem.Click += new System.EventHandler(this.totalCostToolStripMenuItem_Click);
             // 
-            // opToolStripMenuItem
+            // environmentToolStripMenuItem
             // 
-            this.opToolStripMenuItem.Name = "opToolStripMenuItem";
-            this.opToolStripMenuItem.Size = new System.Drawing.Size(87, 20);
-            this.opToolStripMenuItem.Text = "Environment";
-            this.opToolStripMenuItem.Click += new System.EventHandler(this.EnvironmentForm);
+            this.environmentToolStripMenuItem.Name = "environmentToolStripMenuItem";
+            this.environmentToolStripMenuItem.Size = new System.Drawing.Size(87, 20);
+            this.environmentToolStripMenuItem.Text = "Environment";
+            this.environmentToolStripMenuItem.Click += new System.EventHandler(this.environmentToolStripMenuItem_Click);
             // 
             // aboutToolStripMenuItem
             // 
@@ -830,8 +830,8 @@ namespace TexTricot.Forms
 		private Button guideBarButton;
 		private Button chainlinkDesignButton;
         private ToolStripMenuItem newProjectToolStripMenuItem;
-        private ToolStripMenuItem productMenuItem3;
-        private ToolStripMenuItem opToolStripMenuItem;
+        private ToolStripMenuItem productionToolStripMenuItem;
+        private ToolStripMenuItem environmentToolStripMenuItem;
         private ToolStripMenuItem captureImageToolStripMenuItem;
 		private Button JacquardButton;
 		private OpenFileDialog openFileDialog1;

@@ -209,7 +209,7 @@ namespace TexTricot.Forms
 			FormManager.Inst.ToggleForm<PaymentsForm>(null);
 		}
 
-		private void EnvironmentForm(object sender, EventArgs e)
+		private void environmentToolStripMenuItem_Click(object sender, EventArgs e)
 		{
 			FormManager.Inst.ToggleForm<EnvironmentForm>(null);
 		}
@@ -239,7 +239,7 @@ namespace TexTricot.Forms
                 // committed if Enter itself is suppressed. Text that does not parse, including an
                 // empty box, is ignored and stays red.
                 int course = 0;
-                if (int.TryParse(courseTextBox.Text.ToString(), out course))
+                if (int.TryParse(courseTextBox.Text, out course))
                 {
                     if (course < 0)
                         return;
@@ -274,7 +274,7 @@ namespace TexTricot.Forms
             if (e.KeyData == Keys.Enter)
             {
                 int wpi = 0;
-                if (int.TryParse(wpiTextBox.Text.ToString(), out wpi))
+                if (int.TryParse(wpiTextBox.Text, out wpi))
                 {
                     if (wpi < 0)
                         return;
@@ -304,7 +304,7 @@ namespace TexTricot.Forms
             {
                 float cpc = 0.0f;
 
-                if (float.TryParse(cpcTextBox.Text.ToString(), out cpc))
+                if (float.TryParse(cpcTextBox.Text, out cpc))
                 {
                     if (cpc < 0.0f)
                         return;
@@ -333,7 +333,7 @@ namespace TexTricot.Forms
             if (e.KeyData == Keys.Enter)
             {
                 float width = 0.0f;
-                if (float.TryParse(widthTextBox.Text.ToString(), out width))
+                if (float.TryParse(widthTextBox.Text, out width))
                 {
                     if (width < 0.0f)
                         return;
@@ -360,7 +360,7 @@ namespace TexTricot.Forms
             if (e.KeyData == Keys.Enter)
             {
                 int pilebarCount = 0;
-                if (int.TryParse(pilebarTextBox.Text.ToString(), out pilebarCount))
+                if (int.TryParse(pilebarTextBox.Text, out pilebarCount))
                 {
                     if (pilebarCount < 0)
                         return;
@@ -394,7 +394,7 @@ namespace TexTricot.Forms
             if (e.KeyData == Keys.Enter)
             {
                 int backbarCount = 0;
-                if (int.TryParse(backbarTextBox.Text.ToString(), out backbarCount))
+                if (int.TryParse(backbarTextBox.Text, out backbarCount))
                 {
                     if (backbarCount < 0)
                         return;
@@ -422,7 +422,7 @@ namespace TexTricot.Forms
             if (e.KeyData == Keys.Enter)
             {
                 int frontbarCount = 0;
-                if (int.TryParse(frontbarTextBox.Text.ToString(), out frontbarCount))
+                if (int.TryParse(frontbarTextBox.Text, out frontbarCount))
                 {
                     if (frontbarCount < 0)
                         return;
