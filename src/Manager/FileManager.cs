@@ -210,23 +210,23 @@ namespace TexTricot.Manager
             project.AppendChild(production);
             SaveXML_Production(production, xmlDoc);
 
-            // ms receives the zip archive and ms2 the raw XML document.
-            using (var ms = new MemoryStream())
+            // zipStream receives the zip archive and xmlStream the raw XML document.
+            using (var zipStream = new MemoryStream())
             {
-                using (var ms2 = new MemoryStream())
+                using (var xmlStream = new MemoryStream())
                 {
-                    xmlDoc.Save(ms2);
-                    // leaveOpen is true so that ms survives the archive's disposal. The archive
+                    xmlDoc.Save(xmlStream);
+                    // leaveOpen is true so that zipStream survives the archive's disposal. The archive
                     // must be disposed before copying, because the zip central directory is only
                     // written then.
-                    using (var archive = new ZipArchive(ms, ZipArchiveMode.Create, true))//ms contians zip
+                    using (var archive = new ZipArchive(zipStream, ZipArchiveMode.Create, true))
                     {
                         var entry = archive.CreateEntry("0");
 
                         using (var entryStream = entry.Open())
                         {
                             // The XML bytes are copied into the entry unchanged.
-                            ms2.WriteTo(entryStream);// contains "0" file
+                            xmlStream.WriteTo(entryStream);// contains "0" file
                         }
                     }
 
@@ -234,8 +234,8 @@ namespace TexTricot.Manager
                     {
                         // Rewind first, since writing the archive left the position at the end of
                         // the data.
-                        ms.Seek(0, SeekOrigin.Begin);
-                        ms.CopyTo(fileStream);
+                        zipStream.Seek(0, SeekOrigin.Begin);
+                        zipStream.CopyTo(fileStream);
                     }
                 }
             }
