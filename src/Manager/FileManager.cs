@@ -216,9 +216,9 @@ namespace TexTricot.Manager
                 using (var xmlStream = new MemoryStream())
                 {
                     xmlDoc.Save(xmlStream);
-                    // leaveOpen is true so that zipStream survives the archive's disposal. The archive
-                    // must be disposed before copying, because the zip central directory is only
-                    // written then.
+                    // leaveOpen is true so that zipStream survives the archive's disposal. The
+                    // archive must be disposed before copying, because the zip central directory is
+                    // only written then.
                     using (var archive = new ZipArchive(zipStream, ZipArchiveMode.Create, true))
                     {
                         var entry = archive.CreateEntry("0");
